@@ -54,6 +54,7 @@ namespace Nomads
             ObletixModUtilities.AddFactions(modDB, units);
             ObletixModUtilities.AddUnitBlueprints(modDB, units);
             ObletixModUtilities.AddUnitCreatorPass(modDB, units);
+            this.DebugItemGuids(units);
 
             // Refreshes mod content so the newly added entries are picked up.
             ServiceLocator.GetService<CustomContentLoaderModIO>().QuickRefresh(WorkshopContentType.Mod);
