@@ -48,7 +48,7 @@ namespace Nomads.Classes
         {
             this.meleeWeapon = this.GetComponent<MeleeWeapon>();
             this.colWeapon = this.GetComponent<CollisionWeapon>();
-            CollisionEvent collisionEvent = (CollisionEvent)GetComponent<CollisionEvent>();
+            CollisionEvent collisionEvent = GetComponent<CollisionEvent>();
             // Without a CollisionEvent nothing subscribes and the spear keeps its starting
             // alignment.
             if(collisionEvent)
