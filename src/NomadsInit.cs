@@ -77,10 +77,8 @@ namespace Nomads
                 WeaponItem weapon = items.m_weapons[i].GetComponent<WeaponItem>();
                 Debug.Log(weapon.Entity.Name + " " + weapon.Entity.GUID);
             }
-            {
-                int itemCount = items.m_props.Count + items.m_weapons.Count;
-                Debug.Log("---NOMADS: Done printing guids for item count: " + itemCount);
-            }
+
+            Debug.Log("---NOMADS: Done printing guids for item count: " + (items.m_props.Count + items.m_weapons.Count));
         }
     }
 }
